@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Enemy6 : Enemy
+{
+    void Start()
+    {
+        // Name "4" makes this type add mana when killed.
+        gameObject.name = "4";
+        battleManager = GameObject.Find("BattleManager").GetComponent<BattleManager>();
+        rb = GetComponent<Rigidbody2D>();
+        rb.velocity = new Vector3(-normalspeed, 0, 0);
+
+        // Spawns at random in the upper or lower lane, with bobbing centred on that lane.
+        int i = Random.Range(0, 2);
+        transform.position = i == 0 ? new Vector3(transform.position.x, PlayerMove.up_position.y, 0) : new Vector3(transform.position.x, PlayerMove.down_position.y, 0);
+        _initialPosition = transform.position;
+    }
+}
