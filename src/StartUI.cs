@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public class StartUI : MonoBehaviour
+public class StartUI : MonoBehaviour, IPointerEnterHandler
 {
     public EventSO MouseEnter;
     // Start is called before the first frame update

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+// The engine state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test is a new run of the example, driven by its commands.
+public abstract class GameTest
+{
+    readonly StringBuilder output = new StringBuilder();
+
+    protected GameTest()
+    {
+        Console.SetOut(new StringWriter(output));
+        Program.Start();
+    }
+
+    // What the commands printed.
+    protected string Run(params string[] commands)
+    {
+        int from = output.Length;
+        foreach (var command in commands) Program.Run(command);
+        return output.ToString(from, output.Length - from);
+    }
+
+    protected void ToTransition() => Run("button Start", "key K", "click", "wait 1");
+    protected void ToBattle()
+    {
+        ToTransition();
+        Run("wait 3.5", "key K", "click", "wait 0.5");
+    }
+
+    protected static GameObject Find(string name) => GameObject.Find(name);
+    protected static string Sprite(string name) => Find(name).GetComponent<SpriteRenderer>().sprite.name;
+    protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+}
