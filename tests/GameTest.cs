@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,10 @@ public abstract class GameTest
     }
 
     protected static GameObject Find(string name) => GameObject.Find(name);
+    protected static (float, float) Position(GameObject go) => (MathF.Round(go.transform.position.x, 2), MathF.Round(go.transform.position.y, 2));
+    protected static GameObject[] Tagged(string tag) => Engine.Objects.Where(o => o.tag == tag).ToArray();
+    protected static BattleManager Battle => Find("BattleManager").GetComponent<BattleManager>();
+    protected static EnemyCreater Creator => Find("EnemyCreater").GetComponent<EnemyCreater>();
     protected static string Sprite(string name) => Find(name).GetComponent<SpriteRenderer>().sprite.name;
     protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 }
