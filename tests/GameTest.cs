@@ -34,6 +34,19 @@ public abstract class GameTest
         Run("wait 3.5", "key K", "click", "wait 0.5");
     }
 
+    // Makes an enemy of the type, moves the player into its lane, casts the keys (A, W, D, S record
+    // Q, W, E, R) and waits for the bubble to land.
+    protected GameObject Kill(int type, string keys)
+    {
+        Creator.EnemyCreate(type);
+        Run("wait 0.02");
+        var enemy = Tagged("Enemy").Last();
+        if (Math.Abs(enemy.transform.position.y - Find("Player").transform.position.y) > 1) Run("key Space");
+        Run(keys.Select(key => "key " + key).ToArray());
+        Run("wait 1.5");
+        return enemy;
+    }
+
     protected static GameObject Find(string name) => GameObject.Find(name);
     protected static (float, float) Position(GameObject go) => (MathF.Round(go.transform.position.x, 2), MathF.Round(go.transform.position.y, 2));
     protected static GameObject[] Tagged(string tag) => Engine.Objects.Where(o => o.tag == tag).ToArray();
