@@ -53,11 +53,8 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
-    public enum KeyCode
-    {
-        None, Space, Return, Escape, UpArrow, DownArrow, RightArrow, LeftArrow,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
-    }
+    // The keys that the scripts read.
+    public enum KeyCode { Space, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, K, R, S, W }
 
     // A key or mouse button is down for the one frame in which the host pressed it.
     public static class Input
