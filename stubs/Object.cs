@@ -62,12 +62,7 @@ namespace UnityEngine
             return component;
         }
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public T GetComponent<T>()
-        {
-            foreach (var component in components)
-                if (component is T found) return found;
-            return default;
-        }
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public void SetActive(bool value)
         {

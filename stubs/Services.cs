@@ -52,7 +52,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     // A load replaces every object at the end of the frame.
