@@ -41,7 +41,7 @@ public class PlayerCondition : MonoBehaviour
         }
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         dead.action -= Dead;
     }
