@@ -37,7 +37,7 @@ public class PlayerAttack : MonoBehaviour
     void Update()
     {
         // The idle timer runs before the Stop check, so it keeps counting while input is blocked.
-        ClearCard();
+        CountDownToIdle();
         // In Stop every key is ignored, including the R reset below.
         if(playerMove.hight == PlayerMove.Hight.Stop)
         {
@@ -143,7 +143,7 @@ public class PlayerAttack : MonoBehaviour
     /// Starts at 1.5 s, and each arrow press sets it back to 1 s. WASD does not reset it. IDLE is
     /// only turned off again by resetbool on the next attack.
     /// </summary>
-    void ClearCard()//在一段时间没有按下方向键后切换回IDLE动画
+    void CountDownToIdle()//在一段时间没有按下方向键后切换回IDLE动画
     {
         cold_time -= Time.deltaTime;
         if (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.LeftArrow)|| Input.GetKeyDown(KeyCode.DownArrow))
