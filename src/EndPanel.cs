@@ -42,12 +42,12 @@ public class EndPanel : MonoBehaviour
         PlayerPrefs.SetInt("max_score", temp_max_score);
         PlayerPrefs.Save();
         max_score.text = temp_max_score.ToString();
-        Sprite wind = Resources.Load<Sprite>("Win");
+        Sprite win = Resources.Load<Sprite>("Win");
         Sprite gameover = Resources.Load<Sprite>("GameOver");
         // Both sprites must load. Otherwise the image keeps the sprite it already had.
-        if (wind != null && gameover != null)
+        if (win != null && gameover != null)
         {
-            image.sprite = battleManager.is_win ? wind : gameover;
+            image.sprite = battleManager.is_win ? win : gameover;
         }
         else
         {
