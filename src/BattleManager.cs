@@ -60,7 +60,7 @@ public class BattleManager : MonoBehaviour
     void Start()
     {
         playerMove= GameObject.Find("Player").GetComponent<PlayerMove>();
-        health_text.text = Player.GetComponent<PlayerCondition>().Health.ToString();
+        health_text.text = Player.Health.ToString();
         health_slider.gameObject.transform.localScale = new Vector2((float)Player.Health / Player.MaxHealth, 1);
 
         audiomanager = GameObject.Find("Audio").GetComponent<Audio>();
