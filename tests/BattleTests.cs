@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-// The player's jobs in scene 2, reached from scene 0 with the commands.
+// What the player does in scene 2, reached from scene 0 with the commands.
 public class BattleTests : GameTest
 {
     public BattleTests() => ToBattle();
